@@ -119,6 +119,7 @@ namespace JalteTra
       this.txtEndDate.Size = new System.Drawing.Size(109, 23);
       this.txtEndDate.TabIndex = 11;
       this.txtEndDate.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+      this.txtEndDate.TextChanged += new System.EventHandler(this.txtEndDate_TextChanged);
       // 
       // btnCsv
       // 
@@ -171,6 +172,7 @@ namespace JalteTra
       this.txtStartDate.Size = new System.Drawing.Size(109, 23);
       this.txtStartDate.TabIndex = 8;
       this.txtStartDate.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+      this.txtStartDate.TextChanged += new System.EventHandler(this.txtStartDate_TextChanged);
       // 
       // txtCsv
       // 

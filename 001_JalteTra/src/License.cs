@@ -320,7 +320,7 @@ namespace JalteTra
         {
             // A day's row is written when the date changes, before the first entry of the new day
             // is applied, so each row shows the previous day's state.
-            UsedCountData countData = new UsedCountData(allFeatures.Count, this.LogLastTime, symbols);
+            UsedCountData countData = new UsedCountData(symbols.FeatureNameList.Count, this.LogLastTime, symbols);
             DateTime currentDate = new DateTime();
             TimeSpan oneDay = new TimeSpan(1, 0, 0, 0);
             int changeNumber = 0;
