@@ -19,6 +19,10 @@ namespace JalteTra
         // これの読み出しはMainからするので internal になっている。
         internal DateTime LogLastTime;
 
+        internal Symbols Symbols { get { return symbols; } }
+        internal List<ChangeLicense> ChangeLicenseList { get { return changeLicenseList; } }
+        internal List<Denied> DeniedList { get { return deniedList; } }
+
         private string errorMessage;
         internal string ErrorMessage
         {

@@ -101,7 +101,7 @@ namespace FennoDex
         /// The name that is compared must come from the same field as the set chosen by Type. Full
         /// uses user.Name, which the filter form shows as user@PC.
         /// </summary>
-        private string GetTargetName(User user)
+        internal string GetTargetName(User user)
         {
             switch (Type)
             {
