@@ -200,6 +200,11 @@ namespace Tests
                     ((Button)form.Controls["button_reloadpropertiesfile"]).PerformClick();
                     Assert.Equal("部署", list.Columns[1].Text);
                     Assert.Equal("設計", list.Items[0].SubItems[1].Text);
+                    MethodInfo keyDown = typeof(CheckedListViewEx).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                    keyDown.Invoke(list, new object[] { new KeyEventArgs(Keys.Control | Keys.A) });
+                    Assert.Equal(3, list.SelectedItems.Count);
+                    keyDown.Invoke(list, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
+                    Assert.Equal("チェック\tユーザー名@PC名\t部署\n\talice@pc1\t設計\n1\tbob@pc2\n\tcarol@pc3\n", Clipboard.GetText().Replace(Environment.NewLine, "\n"));
                     form.Size = new Size(500, 450);
 
                     ((Button)form.Controls["button_ok"]).PerformClick();
@@ -323,7 +328,8 @@ namespace Tests
             Assert.Equal(new[] { "pc9" }, loaded.GetTargetFilter(NWFilter.FilterType.PC));
             Assert.Empty(loaded.GetTargetFilter(NWFilter.FilterType.Full));
 
-            string name = "Tests" + Guid.NewGuid().ToString("N");
+            string name = "Tests";
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Ixvidex\FennoDex\Tests", false);
             using (LastData data = new LastData(name))
             {
                 Assert.False(data.IsOpen);
