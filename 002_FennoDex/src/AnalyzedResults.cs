@@ -95,18 +95,27 @@ namespace FennoDex
             UsedUserFeatureDictionary used = new UsedUserFeatureDictionary();
             CountAndMax count = new CountAndMax();
             List<ChangeLicense> changes = Changes.ToList();
+            // The denied list is in time order too, so both lists are walked once.
+            List<Denied> denied = log.DeniedList.Where(entry => entry.FeatureIndex == featureIndex).ToList();
             int next = 0;
+            int nextDenied = 0;
             for (; next < changes.Count && changes[next].Time < result.Start; ++next)
                 Apply(changes[next], used, ref count);
+            while (nextDenied < denied.Count && denied[nextDenied].Time < result.Start)
+                ++nextDenied;
 
-            for (DateTime border = result.Start; border < end; border = DateTimeHelper.GetNextBorder(border, unit))
+            DateTime nextBorder;
+            for (DateTime border = result.Start; border < end; border = nextBorder)
             {
-                DateTime nextBorder = DateTimeHelper.GetNextBorder(border, unit);
+                nextBorder = DateTimeHelper.GetNextBorder(border, unit);
                 count.Max = count.Count;
                 for (; next < changes.Count && changes[next].Time < nextBorder; ++next)
                     Apply(changes[next], used, ref count);
                 result.UsageCount.Add(count.Max);
-                result.DeniedCount.Add(log.DeniedList.Count(d => d.FeatureIndex == featureIndex && border <= d.Time && d.Time < nextBorder));
+                int firstDenied = nextDenied;
+                while (nextDenied < denied.Count && denied[nextDenied].Time < nextBorder)
+                    ++nextDenied;
+                result.DeniedCount.Add(nextDenied - firstDenied);
             }
             return result;
         }
