@@ -29,6 +29,13 @@ namespace Tests
                 Assert.Contains("\"bob@pc2\",\"17:10:00\",\"00:00:00\"", log.Read("ユーザー毎使用時間.csv"));
                 Assert.True(File.Exists(Path.Combine(log.Dir, "拒否数.csv")));
             }
+            // An IN whose OUT is in an earlier log counts from the log's first day.
+            using (TestLog log = new TestLog(" 9:00:00 (vend) TIMESTAMP 3/5/2026", " 9:30:00 (vend) IN: \"SOLVER\" dave@ws1  ",
+                "10:00:00 (vend) OUT: \"SOLVER\" erin@ws2  ", "11:00:00 (vend) IN: \"SOLVER\" erin@ws2  "))
+            {
+                Assert.Equal(0, Program.Main(new[] { "/input", log.LogPath, "/outdir", log.Dir }));
+                Assert.Contains("\"dave@ws1\",\"09:30:00\"" + Environment.NewLine + "\"erin@ws2\",\"01:00:00\"", log.Read("ユーザー毎使用時間.csv"));
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using JalteTra.Properties;
 
@@ -39,7 +40,9 @@ namespace JalteTra
                 Parameters parameters = new Parameters();
                 parameters.LogPath = options.LogPath;
                 parameters.OutputFolderPath = options.OutputDirPath;
-                parameters.StartDay = DateTime.MinValue;
+                parameters.StartDay = licenseLog.ChangeLicenseList.Select(entry => entry.Time)
+                    .Concat(licenseLog.DeniedList.Select(entry => entry.Time))
+                    .DefaultIfEmpty(licenseLog.LogLastTime).Min().Date;
                 parameters.EndDay = licenseLog.LogLastTime.Date;
                 if (!licenseLog.OutputIntermediateFile(options.OutputDirPath, options.IntermediateFileName) || !licenseLog.OutputLog(parameters))
                 {
