@@ -29,9 +29,10 @@ namespace Tests
                 Assert.Contains("\"bob@pc2\",\"17:10:00\",\"00:00:00\"", log.Read("ユーザー毎使用時間.csv"));
                 Assert.True(File.Exists(Path.Combine(log.Dir, "拒否数.csv")));
             }
-            // An IN whose OUT is in an earlier log counts from the log's first day.
+            // An IN whose OUT is in an earlier log counts from the log's first day; a second IN adds nothing.
             using (TestLog log = new TestLog(" 9:00:00 (vend) TIMESTAMP 3/5/2026", " 9:30:00 (vend) IN: \"SOLVER\" dave@ws1  ",
-                "10:00:00 (vend) OUT: \"SOLVER\" erin@ws2  ", "11:00:00 (vend) IN: \"SOLVER\" erin@ws2  "))
+                "10:00:00 (vend) OUT: \"SOLVER\" erin@ws2  ", "11:00:00 (vend) IN: \"SOLVER\" erin@ws2  ",
+                "12:00:00 (vend) IN: \"SOLVER\" erin@ws2  "))
             {
                 Assert.Equal(0, Program.Main(new[] { "/input", log.LogPath, "/outdir", log.Dir }));
                 Assert.Contains("\"dave@ws1\",\"09:30:00\"" + Environment.NewLine + "\"erin@ws2\",\"01:00:00\"", log.Read("ユーザー毎使用時間.csv"));
@@ -139,6 +140,7 @@ namespace Tests
                 " 9:00:00 (acme) OUT: \"A\" u@p  ",
                 " 9:00:00 (other) OUT: \"B\" u@p  ",
                 "10:00:00 (acme) Server started on myhost for:\tA",
+                "11:00:00 (acme) IN: \"A\" u@p  ",
                 "12:00:00 (other) IN: \"B\" u@p  "))
             {
                 Analyze(log, Dec1, Dec1);

@@ -250,6 +250,8 @@ namespace JalteTra
                         {
                             usedPeriod += getTimeSpan(parameters, start, entry.Time);
                             usedCount = 0;
+                            // The span is counted, so a later IN without an OUT of its own adds nothing.
+                            start = DateTime.MaxValue;
                         }
                         else
                         {
@@ -262,6 +264,7 @@ namespace JalteTra
                             usedPeriod += getTimeSpan(parameters, start, entry.Time);
                             usedCount = 0;
                         }
+                        start = DateTime.MaxValue;
                         break;
                 }
             }
