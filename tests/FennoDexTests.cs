@@ -194,8 +194,13 @@ namespace Tests
                     type.SelectedIndex = 2;
                     Assert.True(list.Items[2].Checked);
 
+                    // Checks made before the properties are shown stay, whatever the last run saved.
+                    CheckBox showProperties = (CheckBox)form.Controls["checkBox_displayproperties"];
+                    showProperties.Checked = false;
+                    list.Items[1].Checked = true;
                     form.Controls["comboBox_propertiesfile"].Text = properties;
-                    ((CheckBox)form.Controls["checkBox_displayproperties"]).Checked = true;
+                    showProperties.Checked = true;
+                    Assert.True(list.Items[1].Checked);
                     type.SelectedIndex = 0;
                     ((Button)form.Controls["button_reloadpropertiesfile"]).PerformClick();
                     Assert.Equal("部署", list.Columns[1].Text);
@@ -212,7 +217,7 @@ namespace Tests
                     form.Close();
                 }
                 Assert.Equal(NWFilter.FilterType.Full, filter.Type);
-                Assert.Equal(new[] { "pc3" }, filter.GetTargetFilter(NWFilter.FilterType.PC));
+                Assert.Equal(new[] { "pc2", "pc3" }, filter.GetTargetFilter(NWFilter.FilterType.PC).OrderBy(name => name));
                 Assert.Equal(new[] { "bob@pc2" }, filter.GetTargetFilter(NWFilter.FilterType.Full));
 
                 using (NWFilterForm form = new NWFilterForm(filter, results.Users))
@@ -286,6 +291,8 @@ namespace Tests
             DateTimeHelper.GetIso8601YearAndWeekOfYear(new DateTime(2024, 12, 30), out year, out week);
             Assert.Equal(new[] { 2025, 1 }, new[] { year, week });
             DateTimeHelper.GetIso8601YearAndWeekOfYear(new DateTime(2020, 12, 28), out year, out week);
+            Assert.Equal(new[] { 2020, 53 }, new[] { year, week });
+            DateTimeHelper.GetIso8601YearAndWeekOfYear(new DateTime(2021, 1, 1), out year, out week);
             Assert.Equal(new[] { 2020, 53 }, new[] { year, week });
         }
 

@@ -303,7 +303,11 @@ namespace FennoDex
 			}
 
 			// Rows are cleared and added again in a fixed order, and every row index field is
-			// reassigned from the new rows.
+			// reassigned from the new rows. The fonts UpdateRow made for the old rows go with them.
+			foreach(DataGridViewRow r in dataGridView1.Rows)
+			{
+				r.Cells[ColumnFontName].Style.Font?.Dispose();
+			}
 			dataGridView1.Rows.Clear();
 			RowTitle				= AddRow(Fonts.TitleFont             , Properties.Resources.Title);
 			RowHorizontalAxisTitle	= AddRow(Fonts.HorizontalAxisTitleFont, Properties.Resources.HorzAxisTitle);
@@ -368,8 +372,11 @@ namespace FennoDex
 			DataGridViewRow r = dataGridView1.Rows[rowIndex];
 			r.Cells[ColumnFontName].Value    = font.Name;
 			// The cell shows the chosen family and style but at the form's own font size, so every
-			// row keeps the same height; the real size is shown in the size column instead.
+			// row keeps the same height; the real size is shown in the size column instead. The
+			// font it replaces was made here too, and is released.
+			Font replaced = r.Cells[ColumnFontName].Style.Font;
 			r.Cells[ColumnFontName].Style.Font     = new Font(font.FontFamily.Name, this.Font.Size, font.Style, font.Unit, font.GdiCharSet, font.GdiVerticalFont);
+			replaced?.Dispose();
 			r.Cells[ColumnSize].Value        = font.Size;
 		}
 
@@ -489,6 +496,9 @@ namespace FennoDex
 		/// <param name="e">イベント。</param>
 		private void button_ok_Click(object sender, EventArgs e)
 		{
+			// The dialog closes as accepted only once both directions are stored.
+			DialogResult = DialogResult.None;
+
 			ChartAutoFitLabel autoFit = new ChartAutoFitLabel();
 
 			//--水平方向。
@@ -498,7 +508,7 @@ namespace FennoDex
 			int size;
 
 			// A size must parse as a whole number of at least 1; otherwise the handler returns
-			// without storing that direction.
+			// without storing that direction, and the dialog stays open.
 			if(int.TryParse(fontSizeComboBox_horzAxis_minimum.Text, out size) == false || size < 1)
 			{
 				return;
@@ -536,6 +546,8 @@ namespace FennoDex
 
 			// 反映します。
 			Fonts.VerticalAxisLabelAutoFit = autoFit;
+
+			DialogResult = DialogResult.OK;
 		}
 
 		private void button_default_Click(object sender, EventArgs e)

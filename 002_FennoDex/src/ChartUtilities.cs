@@ -185,13 +185,13 @@ namespace FennoDex
                 {
                     chartAxes.ScrollChart(chart, page, pageCount);
                     chart.SaveImage(temp, ChartImageFormat.EmfPlus);
-                    // The shared buffer is rewound after each copy so the next SaveImage
-                    // overwrites from the start. Each stream in the result is rewound so it can be
-                    // read from the beginning.
+                    // The shared buffer is emptied after each copy so the next SaveImage
+                    // writes a new image with no tail of a longer one. Each stream in the result is
+                    // rewound so it can be read from the beginning.
                     temp.Position = 0;
                     MemoryStream image = new MemoryStream((int)temp.Length);
                     temp.CopyTo(image);
-                    temp.Position = 0;
+                    temp.SetLength(0);
                     image.Position = 0;
                     result.Add(image);
                 }

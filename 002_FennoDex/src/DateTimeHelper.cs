@@ -115,10 +115,14 @@ namespace FennoDex
             year = time.Year;
             week = GetIso8601WeekOfYear(time);
             // Late December days that belong to ISO week 1 of the next year have their year moved
-            // forward by one.
+            // forward by one, and early January days in week 52 or 53 back by one.
             if ((12 == time.Month) && (1 == week))
             {   // 12/31がまたぐと週番号は1になる
                 ++year;
+            }
+            else if ((1 == time.Month) && (52 <= week))
+            {
+                --year;
             }
         }
 

@@ -140,9 +140,9 @@ namespace FennoDex
 
             try
             {
-                // DWORD values come back as int; Convert throws on negative numbers, and those are
-                // reported as a failed read.
-                value = Convert.ToUInt32(raw);
+                // DWORD values come back as int; a negative one, such as a position left of the
+                // primary monitor, keeps its bits, as GetPosition casts it back to int.
+                value = raw is int ? unchecked((uint)(int)raw) : Convert.ToUInt32(raw);
             }
             catch
             {

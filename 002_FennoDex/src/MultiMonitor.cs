@@ -14,17 +14,16 @@ namespace FennoDex
 
             wnd = crWnd;
             rect = pArea;
-            // Level 1 tolerates a window up to 6 px off the left or top edge before moving it.
-            // Width and Height also grow by only 6, so on the right and bottom the tolerance is 0
-            // px.
+            // Level 1 tolerates a window up to 6 px off any edge before moving it. Width and
+            // Height grow by 12, 6 on each side.
             if (nLevel == 1)
             {
                 // 外側に拡大
                 // (粗い設定と見る方が妥当)
                 rect.X -= 6;
                 rect.Y -= 6;
-                rect.Width += 6;
-                rect.Height += 6;
+                rect.Width += 12;
+                rect.Height += 12;
             }
 
             if (wnd.Left < rect.Left)

@@ -360,7 +360,7 @@ namespace FennoDex
         {
             if (!disposedValue)
             {
-                if (sw != null)
+                if (disposing && sw != null)
                 {
                     sw.Dispose();
                     sw = null;
@@ -370,7 +370,7 @@ namespace FennoDex
         }
 
         /// <summary>
-        /// This also closes the writer during finalization, which touches a managed object.
+        /// Finalization leaves the writer alone, since its stream may already be finalized.
         /// </summary>
         ~NWCSV()
         {

@@ -173,6 +173,9 @@ namespace FennoDex
         void UpdateListCheckStates()
         {
             // リストのチェック状態の更新
+            // The checks the list shows are kept in Filter first, so they are not lost.
+            if (listView1.Tag != null)
+                GetFilterData((NWFilter.FilterType)listView1.Tag);
             SetFilterToList((NWFilter.FilterType)comboBox_type.SelectedValue);
         }
 
