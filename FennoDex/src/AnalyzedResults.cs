@@ -127,7 +127,7 @@ namespace FennoDex
             {
                 case ChangeLicense.ChangeType.Out:
                     if (used.Increment(key))
-                        count.Increament();
+                        count.Increment();
                     break;
                 case ChangeLicense.ChangeType.In:
                     if (used.Decrement(key))

@@ -14,7 +14,7 @@ namespace JalteTra
       Max = max;
     }
 
-    internal void Increament()
+    internal void Increment()
     {
       Count++;
       if (Max < Count)

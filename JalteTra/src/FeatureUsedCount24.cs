@@ -34,7 +34,7 @@ namespace JalteTra
       for (int h = time.Hour; h < 24; h++)
       {
         CountAndMax data = this.data[featureIndex][h];
-        data.Increament();
+        data.Increment();
         this.data[featureIndex][h] = data;
       }
     }
