@@ -156,7 +156,7 @@ namespace JalteTra {
 		List<string> featureDisplayList = new List<string>();					// feature 表示用文字列(feature 名 INDEX ごと。表示名が無いときは null)
 		
 		#region vendorName
-		internal List<string> VeodorNameList {
+		internal List<string> VendorNameList {
 			get {
 				return this.vendorNameList.List;
 			}
