@@ -244,24 +244,24 @@ namespace JalteTra {
 			bool appended;
 			int nameIndex = this.featureNameList.Add(featureName, out appended);
 			if (appended) {
-				string suffix = null;
+				string display = null;
 				// 追加のとき
 				switch (featureName) {
 				case "BCADNW":
-					suffix = "BricsCADLite NW";
+					display = "BricsCADLite NW";
 					break;
 				case "BCADNW_PRO":
-					suffix = "BricsCADPro NW";
+					display = "BricsCADPro NW";
 					break;
 				case "BCADNW_PT":
-					suffix = "BricsCADPlatinum NW";
+					display = "BricsCADPlatinum NW";
 					break;
 				default:
 					break;
 				}
 				// Adding null when no display name is known keeps featureDisplayList the same
 				// length as featureNameList, so indexes stay aligned.
-				this.featureDisplayList.Add(suffix);
+				this.featureDisplayList.Add(display);
 			}
 			return nameIndex;
 		}

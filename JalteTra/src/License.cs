@@ -185,12 +185,12 @@ namespace JalteTra
         /// Maps progress to 0..39. With 2 users and 5 features, user 1 feature 3 gives 40*8/10 =
         /// 32.
         /// </summary>
-        private void TellOutputUsedTimeSpanPerUserPercentage(int userIndex, int featureIndex, List<int> allFeatures)
+        private void TellOutputUsedTimeSpanPerUserPercentage(int userIndex, int featureNumber, List<int> allFeatures)
         {
             int n = allFeatures.Count * symbols.UserNameList.Count;
             if (n > 0)
             {
-                int per = (40 * (userIndex * allFeatures.Count + featureIndex)) / n;
+                int per = (40 * (userIndex * allFeatures.Count + featureNumber)) / n;
                 TellProgress(per);
             }
         }
