@@ -158,7 +158,7 @@ namespace FennoDex
                 uint targetType;
                 // A stored value that is not a FilterType is ignored and the current Type is kept.
                 if (ld.GetUInt(LastDataTarget, out targetType) && System.Enum.IsDefined(typeof(FilterType), (int)targetType))
-                    Type = (FilterType)(int)targetType;
+                    Type = (FilterType)targetType;
             }
         }
         /// <summary>

@@ -121,7 +121,7 @@ namespace JalteTra
             sum += countAndMax.Max;
           }
         }
-        result.Average = (denom == 0) ? 0.0 : (double)sum / (double)denom;
+        result.Average = (denom == 0) ? 0.0 : (double)sum / denom;
         result.Max = max;
       }
 

@@ -394,7 +394,6 @@ namespace JalteTra
 
           txtStartDate.Text = (string)objRk.GetValue("StartDay");
           txtEndDate.Text = (string)objRk.GetValue("EndDay");
-          string s = (string)objRk.GetValue("Checkrd");
           objRk.Close();
       }
       catch (Exception)
