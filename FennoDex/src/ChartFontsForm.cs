@@ -144,14 +144,14 @@ namespace FennoDex
 			{
 				if(lastData.IsOpen)
 				{
-					Rectangle clientRectangle;
+					Rectangle windowRectangle;
 
-					if(lastData.GetWindowRectangle(out clientRectangle))
+					if(lastData.GetWindowRectangle(out windowRectangle))
 					{
 						// Location and size are applied only when a saved rectangle was read;
 						// otherwise the designer bounds stay.
-						Location = clientRectangle.Location;
-						Size = clientRectangle.Size;
+						Location = windowRectangle.Location;
+						Size = windowRectangle.Size;
 					}
 
 					for(int i = 0; i < dataGridView1.ColumnCount; i++)
